@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Nomad.Commons.Threading;
+using System.Threading.Tasks;
 
 namespace Nomad.Commons.Collections
 {
@@ -165,8 +165,8 @@ namespace Nomad.Commons.Collections
                     if (count >= valueBuffer.Length)
                     {
                         // The upper bound of Parallel.For is exclusive, so this call evaluates
-                        // indices 0 to Length - 2.
-                        Parallel.For(0, valueBuffer.Length - 1, index => maskBuffer[index] = predicate(valueBuffer[index]));
+                        // indices 0 to Length - 1.
+                        Parallel.For(0, valueBuffer.Length, index => maskBuffer[index] = predicate(valueBuffer[index]));
 
                         for (int i = 0; i < maskBuffer.Length; i++)
                             if (maskBuffer[i])
@@ -186,9 +186,8 @@ namespace Nomad.Commons.Collections
                 // Filter the remaining buffered values after the source enumeration is finished.
                 if (count > 0)
                 {
-                    // The exclusive upper bound means index count - 1 is evaluated here only when
-                    // it is reached by another path; with count 1 the range is empty.
-                    Parallel.For(0, count - 1, index => maskBuffer[index] = predicate(valueBuffer[index]));
+                    // The exclusive upper bound means indices 0 to count - 1 are evaluated.
+                    Parallel.For(0, count, index => maskBuffer[index] = predicate(valueBuffer[index]));
 
                     for (int i = 0; i < count; i++)
                         if (maskBuffer[i])
