@@ -49,6 +49,7 @@ namespace CommandProxy
             System.Runtime.Remoting.RemotingConfiguration.RegisterWellKnownServiceType(typeof(Nomad.Commons.Diagnostics.StartProcessProxy), "startprocessproxy", System.Runtime.Remoting.WellKnownObjectMode.SingleCall);
 
             ConnectEvent = new ManualResetEvent(false);
+            ExitEvent = new ManualResetEvent(false);
 
             var cs = new ServerSinkProvider();
             var formatter = new System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider();
@@ -64,7 +65,6 @@ namespace CommandProxy
 
             if (ConnectEvent.WaitOne(WaitForConnectTimeout, false))
             {
-                ExitEvent = new ManualResetEvent(false);
                 if (keepAlive)
                     KeepAliveTimer = new Timer(Shutdown, null, KeepAliveTimeout, System.Threading.Timeout.Infinite);
                 ExitEvent.WaitOne();
