@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-using Nomad.Option;
-
 namespace Nomad.FileSystem.Virtual
 {
     /// <summary>

@@ -127,11 +127,10 @@ namespace Nomad.FileSystem.Virtual
 		public
 		override Int32 GetHashCode()
 		{
-			// The map is hashed by reference, while Equals compares it structurally.
 			if (NameOrderMap == null)
 				return base.GetHashCode();
 			else
-				return base.GetHashCode() ^ NameOrderMap.GetHashCode();
+				return base.GetHashCode() ^ StructuralComparisons.StructuralEqualityComparer.GetHashCode(NameOrderMap);
 		}
 
 		public
