@@ -9,6 +9,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Nomad;
+using Nomad.Commons;
 using Nomad.Commons.Controls.Actions;
 using Nomad.Commons.Plugin;
 using Nomad.FileSystem.Virtual;
@@ -111,7 +112,7 @@ namespace Nomad.Tests
 
             Assert.Equal(0, VirusTotalClient.GetReport(Md5("eicar.com")).ResponseCode);
             using (var stream = File.OpenRead(Path.Combine(Root, "eicar.com")))
-                Assert.Equal(BitConverter.ToString(Md5("eicar.com")).Replace("-", "").ToLowerInvariant(), VirusTotalClient.Scan("eicar.com", stream).MD5);
+                Assert.Equal(ByteArrayHelper.ToString(Md5("eicar.com")), VirusTotalClient.Scan("eicar.com", stream).MD5);
             var report = VirusTotalClient.GetReport(Md5("eicar.com"));
             Assert.Equal(new[] { 1, 8, 8 }, new[] { report.ResponseCode, report.Positives, report.Total });
             Assert.InRange(DateTime.Now - report.ScanDate, TimeSpan.FromMinutes(-1), TimeSpan.FromMinutes(1));

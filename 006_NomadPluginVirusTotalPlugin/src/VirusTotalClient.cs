@@ -5,6 +5,7 @@ using System.Net;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using System.Text;
+using Nomad.Commons;
 
 namespace Nomad.Plugin.VirusTotalPlugin
 {
@@ -18,7 +19,7 @@ namespace Nomad.Plugin.VirusTotalPlugin
 
   public static ScanReport GetReport(byte[] md5)
   {
-   return PostForm<ScanReport>("report", BitConverter.ToString(md5).Replace("-", string.Empty).ToLowerInvariant());
+   return PostForm<ScanReport>("report", ByteArrayHelper.ToString(md5));
   }
 
   public static ScanResult Rescan(Guid fileId)
