@@ -4,6 +4,7 @@ using Nomad.Commons.Plugin;
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Text;
@@ -63,6 +64,21 @@ namespace Nomad.Tests
                 Assert.True(controller.KeepAlive);
                 controller.Shutdown();
                 Assert.True(proxy.WaitForExit(5000));
+            }
+        }
+
+        [Fact]
+        public void ShutdownAsTheFirstCallEndsIt()
+        {
+            using (var proxy = StartProxy())
+            {
+                // Retried until the channel listens; the answer itself may be lost when the process ends first.
+                var watch = Stopwatch.StartNew();
+                while (!proxy.HasExited)
+                    try { Get<IPluginController>(proxy, "controller").Shutdown(); break; }
+                    catch (RemotingException) { Thread.Sleep(100); }
+                Assert.True(proxy.WaitForExit(5000));
+                Assert.InRange(watch.ElapsedMilliseconds, 0, 4000);
             }
         }
 

@@ -46,12 +46,6 @@ namespace Nomad.Tests
         }
 
         [Fact]
-        public void DefaultComparerSortsByExtension()
-        {
-            Assert.Equal("b B.doc a10.txt a2.txt", Sorted(VirtualItemComparer.Default));
-        }
-
-        [Fact]
         public void CustomOrderPutsListedNamesFirst()
         {
             var comparer = new CustomOrderItemComparer(new VirtualItemComparer(0, ListSortDirection.Ascending, NameComparison.Natural), new[] { "B.DOC", "a10.txt" });

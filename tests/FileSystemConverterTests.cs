@@ -46,12 +46,6 @@ namespace Nomad.Tests
             Assert.Equal(expected, ((TypeConverter)Activator.CreateInstance(converter)).ConvertToString(value));
         }
 
-        [Fact]
-        public void DateTimeConverterUsesSettingsFormat()
-        {
-            Assert.Equal("2021-03-04 05:06", DateTimeTypeConverter.Default.ConvertToString(new DateTime(2021, 3, 4, 5, 6, 7)));
-        }
-
         [Theory]
         [InlineData(typeof(SizeTypeConverter), "93.13 GB")]
         [InlineData(typeof(DateTimeTypeConverter), "2000-10-30 23:59")]

@@ -87,6 +87,24 @@ public class MainFormTests : IDisposable
     }
 
     [Fact]
+    public void CommandLinksToANotifyIcon()
+    {
+        CommandManager commands = new CommandManager();
+        Command command = new Command { State = ActionState.Visible };
+        commands.RegisterCommand(command, "actDo", "catFile");
+        using (NotifyIcon icon = new NotifyIcon())
+        {
+            ActionNotifyIconLink link = Assert.IsType<ActionNotifyIconLink>(commands.CreateLink(command, icon));
+            Assert.Equal("Do it", icon.Text);
+            link.Action.Update(null, null);
+            Assert.True(icon.Visible);
+            command.State = ActionState.None;
+            link.Action.Update(null, null);
+            Assert.False(icon.Visible);
+        }
+    }
+
+    [Fact]
     public void MenuListsCategoryCommandsUpdatedAndRunThroughLinks()
     {
         using (MainForm form = new MainForm(Root))

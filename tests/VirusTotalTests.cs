@@ -20,17 +20,15 @@ using Xunit;
 
 namespace Nomad.Tests
 {
-    public class VirusTotalTests : IDisposable
+    /// <summary>Runs the service stand-in for the tests of this class, and stops it and deletes its folder after them.</summary>
+    public sealed class VirusTotalService : IDisposable
     {
-        private static readonly string Root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        private static readonly Process Service;
+        public readonly string Root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly Process Service;
 
-        static VirusTotalTests()
+        public VirusTotalService()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = FreePort();
             Directory.CreateDirectory(Root);
             var script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/VirusTotal/virustotal_stub.py");
             Service = Process.Start(new ProcessStartInfo("python3", string.Format("\"{0}\" --port {1} --db \"{2}\" --engines 8 --quota 5", script, port, Path.Combine(Root, "db.json"))) { UseShellExecute = false });
@@ -39,14 +37,38 @@ namespace Nomad.Tests
                 Thread.Sleep(100);
         }
 
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
         private static bool IsListening(int port)
         {
             try { using (new TcpClient("127.0.0.1", port)) return true; }
             catch (SocketException) { return false; }
         }
 
-        public VirusTotalTests()
+        public void Dispose()
         {
+            Service.Kill();
+            Service.WaitForExit();
+            Service.Dispose();
+            Directory.Delete(Root, true);
+        }
+    }
+
+    [Collection("VirusTotal")]
+    public class VirusTotalTests : IClassFixture<VirusTotalService>, IDisposable
+    {
+        private readonly string Root;
+
+        public VirusTotalTests(VirusTotalService service)
+        {
+            Root = service.Root;
             Directory.CreateDirectory(Path.Combine(Root, "sub"));
             File.WriteAllText(Path.Combine(Root, "clean.txt"), "clean " + Guid.NewGuid());
             File.WriteAllText(Path.Combine(Root, "eicar.com"), @"X5O!P%@AP[4\PZX54(P^)7CC)7}$" + "EICAR-STANDARD-ANTIVIRUS-TEST-FILE!$H+H*");
@@ -54,7 +76,12 @@ namespace Nomad.Tests
 
         public void Dispose()
         {
-            foreach (var form in Application.OpenForms.Cast<Form>().ToArray())
+            CloseDialogs();
+        }
+
+        private static void CloseDialogs()
+        {
+            foreach (var form in Application.OpenForms.OfType<AnalyseSuspiciousFileDialog>().ToArray())
                 form.Dispose();
         }
 
@@ -66,10 +93,31 @@ namespace Nomad.Tests
             return Assert.Single(form.CommandManager.GetCategoryCommands("catFile"));
         }
 
-        private static byte[] Md5(string name)
+        /// <summary>Runs the command on the named file of the current panel and waits until the dialog shows the named control.</summary>
+        private static Form Open(MainForm form, IAction command, string name, string shown)
+        {
+            CloseDialogs();
+            Assert.True(command.Execute(null, ((ITwoPanelTab)form.TabManager.SelectedTab).CurrentPanel.Items.First(item => item.Name == name)));
+            return WaitFor(Assert.Single(Application.OpenForms.OfType<AnalyseSuspiciousFileDialog>()), shown);
+        }
+
+        private static Form WaitFor(Form dialog, string shown)
+        {
+            for (var watch = Stopwatch.StartNew(); !Find(dialog, shown).Visible && watch.ElapsedMilliseconds < 10000;)
+                Application.DoEvents();
+            Assert.True(Find(dialog, shown).Visible);
+            return dialog;
+        }
+
+        private static Control Find(Form dialog, string name)
+        {
+            return dialog.Controls.Find(name, true).Single();
+        }
+
+        private string Md5(string name)
         {
             using (var md5 = MD5.Create())
-                return md5.ComputeHash(File.ReadAllBytes(Path.Combine(Root, name)));
+                return ByteArrayHelper.ToString(md5.ComputeHash(File.ReadAllBytes(Path.Combine(Root, name))));
         }
 
         [Fact]
@@ -96,28 +144,38 @@ namespace Nomad.Tests
         }
 
         [Fact]
-        public void ExecuteShowsTheReportThenTheClientScansUntilTheQuota()
+        public void DialogScansShowsTheReportRescansAndMeetsTheQuota()
         {
             using (var form = new MainForm(Root))
             {
                 var command = LoadCommand(form);
-                var file = ((ITwoPanelTab)form.TabManager.SelectedTab).CurrentPanel.Items.First(item => item.Name == "clean.txt");
-                Assert.True(command.Execute(null, file));
-                var dialog = Assert.Single(Application.OpenForms.OfType<AnalyseSuspiciousFileDialog>());
-                var scan = dialog.Controls.Find("btnScan", true).Single();
-                for (var watch = Stopwatch.StartNew(); !scan.Visible && watch.ElapsedMilliseconds < 10000;)
-                    Application.DoEvents();
-                Assert.True(scan.Visible);
-            }
+                var md5 = Md5("eicar.com");
+                var db = Path.Combine(Root, "db.json");
 
-            Assert.Equal(0, VirusTotalClient.GetReport(Md5("eicar.com")).ResponseCode);
-            using (var stream = File.OpenRead(Path.Combine(Root, "eicar.com")))
-                Assert.Equal(ByteArrayHelper.ToString(Md5("eicar.com")), VirusTotalClient.Scan("eicar.com", stream).MD5);
-            var report = VirusTotalClient.GetReport(Md5("eicar.com"));
-            Assert.Equal(new[] { 1, 8, 8 }, new[] { report.ResponseCode, report.Positives, report.Total });
-            Assert.InRange(DateTime.Now - report.ScanDate, TimeSpan.FromMinutes(-1), TimeSpan.FromMinutes(1));
-            Assert.NotNull(VirusTotalClient.Rescan(new Guid(report.Resource)).PermaLink);
-            Assert.Throws<VirusTotalQuotaExceededException>(() => VirusTotalClient.GetReport(Md5("clean.txt")));
+                // Unknown file: Scan uploads it, and the dialog shows the queued report's link.
+                var dialog = Open(form, command, "eicar.com", "btnScan");
+                ((Button)Find(dialog, "btnScan")).PerformClick();
+                WaitFor(dialog, "lblQueuedReportDetails");
+                Assert.EndsWith("/file/" + md5 + "/analysis/", Find(dialog, "lblQueuedReportDetails").Tag.ToString());
+                Assert.Contains(md5, File.ReadAllText(db));
+
+                // Reopened: the fresh report replaces the queued link; every engine found it.
+                dialog = Open(form, command, "eicar.com", "lblDetectionRatio");
+                Assert.StartsWith("Detection ratio: 8 / 8 ", Find(dialog, "lblDetectionRatio").Text);
+                Assert.True(Find(dialog, "lblReportDetails").Visible);
+                Assert.False(Find(dialog, "btnRescan").Visible);
+
+                // A report 3 days old offers Rescan, which queues the file again.
+                var old = DateTime.UtcNow.AddDays(-3).ToString("yyyy-MM-dd HH:mm:ss");
+                File.WriteAllText(db, "{\"" + md5 + "\": {\"positives\": 8, \"total\": 8, \"scan_date\": \"" + old + "\"}}");
+                dialog = Open(form, command, "eicar.com", "btnRescan");
+                ((Button)Find(dialog, "btnRescan")).PerformClick();
+                WaitFor(dialog, "lblQueuedReportDetails");
+                Assert.DoesNotContain(old, File.ReadAllText(db));
+
+                // The stand-in allows 5 requests a minute; the sixth gets the quota message.
+                Open(form, command, "clean.txt", "lblQuoteExceeded");
+            }
         }
     }
 }

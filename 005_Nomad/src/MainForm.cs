@@ -51,7 +51,7 @@ namespace Nomad
 
         public IVirtualFolder CurrentFolder
         {
-            get { return ((IFolderView)Tabs.SelectedTab).CurrentFolder; }
+            get { return (Tabs.SelectedTab as IFolderView)?.CurrentFolder; }
         }
 
         public event EventHandler CurrentFolderChanged;

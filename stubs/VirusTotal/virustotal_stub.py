@@ -1,7 +1,8 @@
 #!/usr/bin/env python3
 """Stand-in for the online virus-scanning service (public API v2: file/report, file/scan, file/rescan),
 used for local runs and tests of the VirusTotal plug-in. Point the plug-in at it with
-VIRUSTOTAL_URL=http://127.0.0.1:PORT. A file counts positive on every engine when it holds the EICAR
+VIRUSTOTAL_URL=http://127.0.0.1:PORT. A GET of a report link (/file/<md5>/analysis/) answers with the stored
+report of that MD5, 404 for an unknown one. A file counts positive on every engine when it holds the EICAR
 test string, on none otherwise. Past --quota requests in the last minute it answers 204 with no body.
 
   python3 stubs/VirusTotal/virustotal_stub.py --port N --db FILE.json [--engines 60] [--quota 4]
@@ -42,6 +43,24 @@ def permalink(md5):
 
 
 class Handler(BaseHTTPRequestHandler):
+    def do_GET(self):
+        # The report page behind a permalink: the stored report of that MD5.
+        parts = self.path.strip("/").split("/")
+        with lock:
+            entry = load().get(parts[1].lower()) if len(parts) == 3 and parts[0] == "file" and parts[2] == "analysis" else None
+        if entry is None:
+            self.send_error(404)
+            return
+        self.answer(dict(entry, md5=parts[1].lower()))
+
+    def answer(self, answer):
+        data = json.dumps(answer).encode()
+        self.send_response(200)
+        self.send_header("Content-Type", "application/json")
+        self.send_header("Content-Length", str(len(data)))
+        self.end_headers()
+        self.wfile.write(data)
+
     def do_POST(self):
         body = self.rfile.read(int(self.headers.get("Content-Length", 0)))
         with lock:
@@ -77,12 +96,7 @@ class Handler(BaseHTTPRequestHandler):
             else:
                 self.send_error(404)
                 return
-        data = json.dumps(answer).encode()
-        self.send_response(200)
-        self.send_header("Content-Type", "application/json")
-        self.send_header("Content-Length", str(len(data)))
-        self.end_headers()
-        self.wfile.write(data)
+        self.answer(answer)
 
 
 if __name__ == "__main__":

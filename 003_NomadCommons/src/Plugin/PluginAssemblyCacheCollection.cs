@@ -11,7 +11,7 @@ namespace Nomad.Commons.Plugin
     public void Add(PluginAssemblyCacheElement pluginAssembly)
     {
       // An element whose path differs only in case from an existing one replaces it.
-      BaseAdd(pluginAssembly);
+      BaseAdd(pluginAssembly, false);
     }
 
     /// <include file='docs.xml' path='docs/member[@name="PluginCacheCollection.Remove"]/*' />

@@ -66,6 +66,9 @@ namespace Nomad.Shared
 
         public IActionLink CreateLink(IAction command, Component component, object target, BindActionProperty bind)
         {
+            NotifyIcon icon = component as NotifyIcon;
+            if (icon != null)
+                return new ActionNotifyIconLink(Actions[command], icon, target, bind);
             return new MenuItemActionLink(Actions[command], (ToolStripMenuItem)component, target, bind);
         }
 

@@ -35,11 +35,6 @@ namespace Nomad.FileSystem.Property
 		{
 			Ids = ids;
 		}
-
-		public bool Contains(int propertyId)
-		{
-			return propertyId < Ids.Length && Ids[propertyId];
-		}
 	}
 
 	/// <summary>

@@ -36,11 +36,6 @@ namespace Nomad.FileSystem.Virtual
 			_NameComparison = comparison;
 		}
 
-		/// <summary>
-		/// Compares by name, ascending.
-		/// </summary>
-		public static VirtualComparer<T> Default { get; } = new VirtualComparer<T>(VirtualProperty.Name);
-
 		public int ComparePropertyId { get { return _ComparePropertyId; } }
 		public ListSortDirection SortDirection { get { return _SortDirection; } }
 		public NameComparison NameComparison { get { return _NameComparison; } }
