@@ -55,7 +55,8 @@ namespace Nomad.Plugin
             var files = folders.Where(Directory.Exists).SelectMany(f => Directory.GetFiles(f, "*.dll"))
                 .Concat(section.AssemblyCache.Cast<PluginAssemblyCacheElement>().Select(a => Path.Combine(home, a.AssemblyPath)));
             // A plug-in's own references (such as its resource readers) are found in the plug-in folders and beside the cached assemblies.
-            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => folders.Concat(files.Select(Path.GetDirectoryName)).Distinct().Select(f => Path.Combine(f, new AssemblyName(e.Name).Name + ".dll")).Where(File.Exists).Select(Assembly.LoadFrom).FirstOrDefault();
+            string[] searchFolders = folders.Concat(files.Select(Path.GetDirectoryName)).Distinct().ToArray();
+            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) => searchFolders.Select(f => Path.Combine(f, new AssemblyName(e.Name).Name + ".dll")).Where(File.Exists).Select(Assembly.LoadFrom).FirstOrDefault();
             var container = new PluginSiteContainer(services);
             foreach (string file in files.Distinct(StringComparer.OrdinalIgnoreCase))
             {
