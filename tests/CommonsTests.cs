@@ -15,6 +15,9 @@ using Nomad.Commons.Plugin;
 using Nomad.Commons.Text;
 using Xunit;
 
+// Windows Forms measures text through libgdiplus/pango under Mono, which is not thread-safe: run tests one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Nomad.Tests
 {
     public class CommonsTests
