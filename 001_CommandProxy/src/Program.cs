@@ -17,6 +17,7 @@ namespace CommandProxy
         private static EventWaitHandle ExitEvent;
         private static Timer KeepAliveTimer;
         private static int KeepAliveTimeout = 29000;
+        private static readonly object KeepAliveLock = new object();
 
         static void Main(string[] args)
         {
@@ -53,7 +54,7 @@ namespace CommandProxy
 
             var cs = new ServerSinkProvider();
             var formatter = new System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider();
-            formatter.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+            formatter.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
             cs.Next = formatter;
             var cn = new Hashtable();
             cn.Add("portName", "nomad_plugin_proxy_" + System.Diagnostics.Process.GetCurrentProcess().Id);
@@ -83,16 +84,19 @@ namespace CommandProxy
             get { return KeepAliveTimer == null; }
             set
             {
-                if (value)
+                lock (KeepAliveLock)
                 {
-                    if (KeepAliveTimer != null)
-                        KeepAliveTimer.Dispose();
-                    KeepAliveTimer = null;
-                }
-                else
-                {
-                    if (KeepAliveTimer == null)
-                        KeepAliveTimer = new Timer(Shutdown, null, KeepAliveTimeout, System.Threading.Timeout.Infinite);
+                    if (value)
+                    {
+                        if (KeepAliveTimer != null)
+                            KeepAliveTimer.Dispose();
+                        KeepAliveTimer = null;
+                    }
+                    else
+                    {
+                        if (KeepAliveTimer == null)
+                            KeepAliveTimer = new Timer(Shutdown, null, KeepAliveTimeout, System.Threading.Timeout.Infinite);
+                    }
                 }
             }
         }
@@ -149,8 +153,9 @@ namespace CommandProxy
                 out ITransportHeaders responseHeaders, out Stream responseStream)
             {
                 Program.ConnectEvent.Set();
-                if (Program.KeepAliveTimer != null)
-                    Program.KeepAliveTimer.Change(KeepAliveTimeout, System.Threading.Timeout.Infinite);
+                lock (KeepAliveLock)
+                    if (Program.KeepAliveTimer != null)
+                        Program.KeepAliveTimer.Change(KeepAliveTimeout, System.Threading.Timeout.Infinite);
 
                 Console.Write('\b');
                 Console.Write(ProgressNumber++ % 10);

@@ -128,8 +128,8 @@ namespace Nomad.Plugin.VirusTotalPlugin
      this.lblReportDetails.Tag = analyseResult.PermaLink;
      this.lblReportDetails.Visible = true;
      this.btnRescan.Tag = fileId;
-     // A rescan is offered only for reports older than 24 hours.
-     this.btnRescan.Visible = scanHoursDiff > 24;
+     // A rescan is offered only for reports 24 hours old or older.
+     this.btnRescan.Visible = scanHoursDiff >= 24;
     }
     else
     {
