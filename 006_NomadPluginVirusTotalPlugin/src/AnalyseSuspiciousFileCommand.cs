@@ -69,9 +69,9 @@ namespace Nomad.Plugin.VirusTotalPlugin
                 return false;
             }
             IFileSystemManager service = (IFileSystemManager) base.GetService(typeof(IFileSystemManager));
-            // Runs only when property 31 is available or the file system reports capability flag
-            // 8; otherwise nothing is opened and false is returned.
-            if ((((IGetVirtualProperty) file).GetPropertyAvailability(31) != PropertyAvailability.Available) && (((int) service.GetCapabilities(file) & 8) == 0))
+            // Runs only when the MD5 hash is available or the file system can open the file for
+            // reading; otherwise nothing is opened and false is returned.
+            if ((file.GetPropertyAvailability(VirtualProperty.Md5Hash) != PropertyAvailability.Available) && ((service.GetCapabilities(file) & VirtualItemCapabilities.CanOpenRead) == 0))
             {
                 return false;
             }

@@ -48,8 +48,8 @@ namespace Nomad.Shared
                 if (FParentFolder != null)
                     List.Items.Add(new ListViewItem(new[] { "..", "", "", "" }) { Tag = FParentFolder });
                 foreach (IVirtualItem item in FItems)
-                    List.Items.Add(new ListViewItem(new[] { item.Name, PropertyText(item, 3, SizeTypeConverter.Default),
-                        PropertyText(item, 8, DateTimeTypeConverter.Default), AttributesConverter.ConvertToString(item.Attributes) }) { Tag = item });
+                    List.Items.Add(new ListViewItem(new[] { item.Name, PropertyText(item, VirtualProperty.Size, SizeTypeConverter.Default),
+                        PropertyText(item, VirtualProperty.LastWriteTime, DateTimeTypeConverter.Default), AttributesConverter.ConvertToString(item.Attributes) }) { Tag = item });
                 List.EndUpdate();
                 if (List.Items.Count > 0)
                     List.Items[0].Focused = true;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Nomad.Commons;
 using Nomad.Commons.Collections;
+using Nomad.FileSystem.Property;
 
 namespace Nomad.FileSystem.Virtual
 {
@@ -64,15 +65,13 @@ namespace Nomad.FileSystem.Virtual
 		public static
 		VirtualItemComparer ByName
 		{
-			// Property id 0 is used as the name sort key.
-			get { return _ByName ?? (_ByName = new VirtualItemComparer(0)); }
+			get { return _ByName ?? (_ByName = new VirtualItemComparer(VirtualProperty.Name)); }
 		}
 
 		public static
 		VirtualItemComparer ByExtension
 		{
-			// Property id 1 is used as the extension sort key.
-			get { return _ByExtension ?? (_ByExtension = new VirtualItemComparer(1)); }
+			get { return _ByExtension ?? (_ByExtension = new VirtualItemComparer(VirtualProperty.Extension)); }
 		}
 
 		public static

@@ -58,8 +58,7 @@ namespace Nomad.FileSystem.Virtual.Filter
 
 		#region IVirtualItemFilter Members
 		/// <summary>
-		/// Reads the timestamp through IGetVirtualProperty, so the item must implement it or the
-		/// cast throws.
+		/// Reads the timestamp through the item's property indexer.
 		/// </summary>
 		public bool IsMatch(IVirtualItem item)
 		{
@@ -69,17 +68,15 @@ namespace Nomad.FileSystem.Virtual.Filter
 			switch (DatePart)
 			{
 				case ItemDateTimePart.CreationTime:
-					// Property id 7 is read as the creation time, 8 as the last write time and 9
-					// as the last access time; keep these ids matched to the enum cases.
-					itemDateTime = (DateTime?)((IGetVirtualProperty)item)[7];
+					itemDateTime = (DateTime?)item[VirtualProperty.CreationTime];
 					break;
 
 				case ItemDateTimePart.LastAccessTime:
-					itemDateTime = (DateTime?)((IGetVirtualProperty)item)[9];
+					itemDateTime = (DateTime?)item[VirtualProperty.LastAccessTime];
 					break;
 
 				case ItemDateTimePart.LastWriteTime:
-					itemDateTime = (DateTime?)((IGetVirtualProperty)item)[8];
+					itemDateTime = (DateTime?)item[VirtualProperty.LastWriteTime];
 					break;
 
 				default:
@@ -176,15 +173,15 @@ namespace Nomad.FileSystem.Virtual.Filter
 			switch (TimePart)
 			{
 				case ItemDateTimePart.CreationTime:
-					itemDateTime = (DateTime?)((IGetVirtualProperty)item)[7];
+					itemDateTime = (DateTime?)item[VirtualProperty.CreationTime];
 					break;
 
 				case ItemDateTimePart.LastAccessTime:
-					itemDateTime = (DateTime?)((IGetVirtualProperty)item)[9];
+					itemDateTime = (DateTime?)item[VirtualProperty.LastAccessTime];
 					break;
 
 				case ItemDateTimePart.LastWriteTime:
-					itemDateTime = (DateTime?)((IGetVirtualProperty)item)[8];
+					itemDateTime = (DateTime?)item[VirtualProperty.LastWriteTime];
 					break;
 
 				default:

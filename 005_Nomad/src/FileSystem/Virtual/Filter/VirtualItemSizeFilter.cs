@@ -19,11 +19,11 @@ namespace Nomad.FileSystem.Virtual.Filter
 		{
 			if (item == null)
 				throw new ArgumentNullException();
-			// Property 3 is read only when its availability is Normal. An item with any other
+			// The size is read only when its availability is Normal. An item with any other
 			// availability never matches.
-			if (item.GetPropertyAvailability(3) == PropertyAvailability.Normal)
+			if (item.GetPropertyAvailability(VirtualProperty.Size) == PropertyAvailability.Normal)
 			{
-				object propertyValue = item[3];
+				object propertyValue = item[VirtualProperty.Size];
 				// A null value also never matches.
 				if (propertyValue != null)
 					return MatchValue(Convert.ToInt64(propertyValue));
