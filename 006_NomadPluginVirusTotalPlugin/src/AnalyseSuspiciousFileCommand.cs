@@ -10,7 +10,6 @@ namespace Nomad.Plugin.VirusTotalPlugin
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
-    using System.Linq;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
@@ -26,18 +25,18 @@ namespace Nomad.Plugin.VirusTotalPlugin
                 // fall through to the panel lookup.
                 return (item as IVirtualFile);
             }
-            IEnumerable<IVirtualItem> enumerable = target as IEnumerable<IVirtualItem>;
-            if (enumerable != null)
+            IEnumerable<IVirtualItem> items = target as IEnumerable<IVirtualItem>;
+            if (items != null)
             {
                 // A second item in the sequence means more than one file is targeted, so the
                 // command resolves to no target.
-                foreach (IVirtualItem item2 in enumerable.AsEnumerable<IVirtualItem>())
+                foreach (IVirtualItem nextItem in items)
                 {
                     if (item != null)
                     {
                         return null;
                     }
-                    item = item2;
+                    item = nextItem;
                 }
             }
             // An empty sequence or a target of another type falls back to the focused item of the
