@@ -21,7 +21,7 @@ namespace CommandProxy
 
         static void Main(string[] args)
         {
-            var keepAlive = true;
+            var useKeepAliveTimer = true;
             var all = false;
             for (int i = 0; i < args.Length;)
             {
@@ -32,7 +32,7 @@ namespace CommandProxy
                             int.TryParse(args[i++], out KeepAliveTimeout);
                         break;
                     case "-keepalive":
-                        keepAlive = false;
+                        useKeepAliveTimer = false;
                         break;
                     case "-all":
                         all = true;
@@ -52,21 +52,21 @@ namespace CommandProxy
             ConnectEvent = new ManualResetEvent(false);
             ExitEvent = new ManualResetEvent(false);
 
-            var cs = new ServerSinkProvider();
+            var sinkProvider = new ServerSinkProvider();
             var formatter = new System.Runtime.Remoting.Channels.BinaryServerFormatterSinkProvider();
             formatter.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
-            cs.Next = formatter;
-            var cn = new Hashtable();
-            cn.Add("portName", "nomad_plugin_proxy_" + System.Diagnostics.Process.GetCurrentProcess().Id);
+            sinkProvider.Next = formatter;
+            var channelProperties = new Hashtable();
+            channelProperties.Add("portName", "nomad_plugin_proxy_" + System.Diagnostics.Process.GetCurrentProcess().Id);
             if (all)
-                cn.Add("authorizedGroup", "Everyone");
+                channelProperties.Add("authorizedGroup", "Everyone");
 
-            ServerChannel = new IpcServerChannel(cn, cs);
+            ServerChannel = new IpcServerChannel(channelProperties, sinkProvider);
             ChannelServices.RegisterChannel(ServerChannel, false);
 
             if (ConnectEvent.WaitOne(WaitForConnectTimeout, false))
             {
-                if (keepAlive)
+                if (useKeepAliveTimer)
                     KeepAliveTimer = new Timer(Shutdown, null, KeepAliveTimeout, System.Threading.Timeout.Infinite);
                 ExitEvent.WaitOne();
             }
