@@ -1,4 +1,3 @@
-using Comp = Nomad.FileSystem.Property;
 using System.IO;
 
 namespace Nomad.FileSystem.Virtual

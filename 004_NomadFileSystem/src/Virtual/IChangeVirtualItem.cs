@@ -1,4 +1,4 @@
-using Comp = Nomad.FileSystem.Property;
+using Nomad.FileSystem.Property;
 
 namespace Nomad.FileSystem.Virtual
 {
@@ -9,7 +9,7 @@ namespace Nomad.FileSystem.Virtual
     /// There are a number of operations that are needed for elements that want to change.
     /// For example changing an item means that the item must know where it is in the file system (what is its parent folder).
     /// </remarks>
-    public interface IChangeVirtualItem : IPersistVirtualItem, Comp.ISetVirtualProperty
+    public interface IChangeVirtualItem : IPersistVirtualItem, ISetVirtualProperty
     {
         /// <summary>
         /// Gets or sets the name of the item when it is inside the file system.

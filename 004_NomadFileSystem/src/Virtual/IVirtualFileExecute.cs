@@ -1,4 +1,3 @@
-using Comp = Nomad.FileSystem.Property;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Security;
