@@ -75,7 +75,7 @@ namespace Nomad.FileSystem.Virtual
 		}
 
 		public static
-		new VirtualItemComparer Default
+		VirtualItemComparer Default
 		{
 			// The default sort order is by extension.
 			get { return ByExtension; }
