@@ -64,7 +64,7 @@ namespace Nomad.Tests
             var bin = AppDomain.CurrentDomain.BaseDirectory;
             var root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             var extra = Directory.CreateDirectory(Path.Combine(root, "Extra")).FullName;
-            foreach (var file in Directory.GetFiles(Path.Combine(bin, "../../../../005_Nomad/bin/Debug/net48/Plugins")))
+            foreach (var file in Directory.GetFiles(Path.Combine(bin, "../../../../Nomad/bin/Debug/net48/Plugins")))
                 File.Copy(file, Path.Combine(extra, Path.GetFileName(file)));
             foreach (var name in new[] { "Nomad.exe", "Nomad.Commons.dll", "Nomad.Tests.dll" })
                 File.Copy(Path.Combine(bin, name), Path.Combine(root, name));

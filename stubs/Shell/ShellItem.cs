@@ -1,5 +1,5 @@
 // Stand-in for the Windows shell wrappers (shell items and .lnk shell links), which can't run under
-// Mono on Linux. Compiled into Nomad (005) so its service interfaces build; nothing here calls the shell.
+// Mono on Linux. Compiled into Nomad so its service interfaces build; nothing here calls the shell.
 namespace Microsoft.Shell
 {
 	/// <summary>Stand-in for a Windows shell namespace item.</summary>
