@@ -17,9 +17,9 @@ namespace Nomad.Shared
     {
         private static readonly TypeConverter AttributesConverter = new AttributesTypeConverter();
         private readonly TwoPanelTab Tab;
-        private IVirtualFolder FCurrentFolder;
-        private IVirtualFolder FParentFolder;
-        private List<IVirtualItem> FItems;
+        private IVirtualFolder _CurrentFolder;
+        private IVirtualFolder _ParentFolder;
+        private List<IVirtualItem> _Items;
 
         public readonly ListView List = new ListView { View = View.Details, Dock = DockStyle.Fill, FullRowSelect = true, HideSelection = false };
 
@@ -37,17 +37,17 @@ namespace Nomad.Shared
 
         public IVirtualFolder CurrentFolder
         {
-            get { return FCurrentFolder; }
+            get { return _CurrentFolder; }
             set
             {
-                FCurrentFolder = value;
-                FParentFolder = value.Parent;
-                FItems = value.GetContent().OrderBy(item => item, VirtualItemComparer.Default).ToList();
+                _CurrentFolder = value;
+                _ParentFolder = value.Parent;
+                _Items = value.GetContent().OrderBy(item => item, VirtualItemComparer.Default).ToList();
                 List.BeginUpdate();
                 List.Items.Clear();
-                if (FParentFolder != null)
-                    List.Items.Add(new ListViewItem(new[] { "..", "", "", "" }) { Tag = FParentFolder });
-                foreach (IVirtualItem item in FItems)
+                if (_ParentFolder != null)
+                    List.Items.Add(new ListViewItem(new[] { "..", "", "", "" }) { Tag = _ParentFolder });
+                foreach (IVirtualItem item in _Items)
                     List.Items.Add(new ListViewItem(new[] { item.Name, PropertyText(item, VirtualProperty.Size, SizeTypeConverter.Default),
                         PropertyText(item, VirtualProperty.LastWriteTime, DateTimeTypeConverter.Default), AttributesConverter.ConvertToString(item.Attributes) }) { Tag = item });
                 List.EndUpdate();
@@ -66,7 +66,7 @@ namespace Nomad.Shared
 
         public IVirtualFolder ParentFolder
         {
-            get { return FParentFolder; }
+            get { return _ParentFolder; }
         }
 
         public IVirtualItem FocusedItem
@@ -76,12 +76,12 @@ namespace Nomad.Shared
 
         public IEnumerable<IVirtualItem> Items
         {
-            get { return FItems; }
+            get { return _Items; }
         }
 
         public IEnumerable<IVirtualItem> Selection
         {
-            get { return List.SelectedItems.Cast<ListViewItem>().Where(row => row.Tag != FParentFolder).Select(row => (IVirtualItem)row.Tag).ToList(); }
+            get { return List.SelectedItems.Cast<ListViewItem>().Where(row => row.Tag != _ParentFolder).Select(row => (IVirtualItem)row.Tag).ToList(); }
         }
 
         public bool Active

@@ -10,7 +10,7 @@ namespace Nomad.Shared
     /// </summary>
     public class TwoPanelTab : Tab, ITwoPanelTab
     {
-        private IPanel FCurrentPanel;
+        private IPanel _CurrentPanel;
 
         public TwoPanelTab(IVirtualFolder folder) : base(new TableLayoutPanel { ColumnCount = 2, RowCount = 1 }, folder.Name)
         {
@@ -24,7 +24,7 @@ namespace Nomad.Shared
             table.Controls.Add(right, 1, 0);
             LeftPanel = left;
             RightPanel = right;
-            FCurrentPanel = left;
+            _CurrentPanel = left;
             left.CurrentFolderChanged += PanelFolderChanged;
             right.CurrentFolderChanged += PanelFolderChanged;
             left.CurrentFolder = folder;
@@ -37,31 +37,31 @@ namespace Nomad.Shared
 
         public IPanel CurrentPanel
         {
-            get { return FCurrentPanel; }
+            get { return _CurrentPanel; }
             internal set
             {
-                if (FCurrentPanel == value)
+                if (_CurrentPanel == value)
                     return;
-                FCurrentPanel = value;
+                _CurrentPanel = value;
                 PanelFolderChanged(value, EventArgs.Empty);
             }
         }
 
         public IPanel FarPanel
         {
-            get { return FCurrentPanel == LeftPanel ? RightPanel : LeftPanel; }
+            get { return _CurrentPanel == LeftPanel ? RightPanel : LeftPanel; }
         }
 
         public IVirtualFolder CurrentFolder
         {
-            get { return FCurrentPanel.CurrentFolder; }
+            get { return _CurrentPanel.CurrentFolder; }
         }
 
         public event EventHandler CurrentFolderChanged;
 
         private void PanelFolderChanged(object sender, EventArgs e)
         {
-            if (sender != FCurrentPanel)
+            if (sender != _CurrentPanel)
                 return;
             Caption = CurrentFolder.Name;
             CurrentFolderChanged?.Invoke(this, EventArgs.Empty);

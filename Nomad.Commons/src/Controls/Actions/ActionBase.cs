@@ -9,7 +9,7 @@ namespace Nomad.Commons.Controls.Actions
 	{
 		private readonly IAction Command;
 		private readonly List<CustomActionLink> Links = new List<CustomActionLink>();
-		private string FText;
+		private string _Text;
 
 		/// <summary>Creates an action that stands for the given command.</summary>
 		public ActionBase(IAction command)
@@ -25,11 +25,11 @@ namespace Nomad.Commons.Controls.Actions
 
 		public string Text
 		{
-			get { return this.FText; }
+			get { return this._Text; }
 			set
 			{
-				if (this.FText == value) return;
-				this.FText = value;
+				if (this._Text == value) return;
+				this._Text = value;
 				if (this.TextChanged != null) this.TextChanged(this, EventArgs.Empty);
 			}
 		}
